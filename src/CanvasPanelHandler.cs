@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CanvasPanelHandler : MonoBehaviour {
+
+	public static CanvasPanelHandler Instance;
+	public GameObject DifficultyLevelLoading;
+
+	void Awake () {
+		Instance = this;
+	}
+}

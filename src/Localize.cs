@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Localize : MonoBehaviour {
+
+	public static string currentLanguage = "English";
+}
