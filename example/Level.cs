@@ -124,6 +124,7 @@ public class Level
 
 		l.Camera = Obj("Main Camera");
 		l.Camera.tag = "MainCamera";
+		l.Camera.transform.localEulerAngles = new Vector3(0, 25, 0); // GameCamera reads the pitch from y
 		l.Camera.AddComponent<Camera>();
 		l.Camera.AddComponent<GameCamera>().tank = l.Player.transform;
 

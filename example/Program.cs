@@ -39,7 +39,14 @@ static class Program
 
 			// The animator controller is art: the attack swing and the weapon switch states are played here.
 			if (swingEnd < 0 && level.Animator.GetBool("Attack")) { new AttackAnimation().OnStateEnter(level.Animator, default, 1); swingEnd = now + 0.5f; }
-			else if (swingEnd >= 0 && now >= swingEnd) { new AttackAnimation().OnStateExit(level.Animator, default, 1); swingEnd = -1; }
+			else if (swingEnd >= 0 && now >= swingEnd)
+			{
+				// A press during the swing (AgainAttack) chains the next swing, as the controller's combo does.
+				bool again = level.Animator.GetBool("AgainAttack");
+				new AttackAnimation().OnStateExit(level.Animator, default, 1);
+				swingEnd = -1;
+				if (again) { new AttackAnimation().OnStateEnter(level.Animator, default, 1); swingEnd = now + 0.5f; }
+			}
 			if (switchEnd < 0 && level.Animator.GetBool("ChangeWeapon")) { new ChangeWeaponAnimation().OnStateEnter(level.Animator, default, 0); switchEnd = now + 0.5f; }
 			else if (switchEnd >= 0 && now >= switchEnd) { new ChangeWeaponAnimation().OnStateExit(level.Animator, default, 0); switchEnd = -1; }
 
