@@ -75,8 +75,9 @@ public class Level
 		Box<BoxCollider>(l.BladePrefab, true, 0.3f, 0.3f, 0.3f);
 		l.BladePrefab.AddComponent<NinjaBlade>().BloodEffect = l.BloodPrefab;
 		l.BladePrefab.AddComponent<Trail>(); l.BladePrefab.AddComponent<SmokeTrail>();
-		Obj("Mesh", l.BladePrefab).AddComponent<MeshRenderer>();
-		l.BladePrefab.AddComponent<KunaiRotation>().ySpeed = 720;
+		GameObject mesh = Obj("Mesh", l.BladePrefab);
+		mesh.AddComponent<MeshRenderer>();
+		mesh.AddComponent<KunaiRotation>().ySpeed = 720;
 		l.ArrowPrefab = Engine.Prefab(Obj("Arrow"));
 		Box<BoxCollider>(l.ArrowPrefab, true, 0.2f, 0.2f, 0.6f);
 		l.ArrowPrefab.AddComponent<ArrowScript>().speed = 20;
@@ -100,7 +101,7 @@ public class Level
 		l.Model = Obj("Model", l.Player);
 		l.Animator = l.Model.AddComponent<Animator>();
 		StealthKill stealth = Obj("StealthKill", l.Player).AddComponent<StealthKill>();
-		Box<BoxCollider>(stealth.gameObject, true, 3, 1, 3);
+		Box<BoxCollider>(stealth.gameObject, true, 5, 1, 5);
 		stealth.EnableKnife = Obj("Knife", l.Model);
 		stealth.NinjaSword = Obj("NinjaSword", l.Model, active: false);
 		GameObject closer = Obj("CloserEnemy", l.Player);

@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		internal bool destroyed;
+		internal bool destroyed, dying;
 		string _name = "";
 		public virtual string name { get => _name; set => _name = value; }
 
@@ -21,7 +21,12 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Object u ? this == u : o == null && IsNull(this);
 		public override int GetHashCode() => base.GetHashCode();
 
-		public static void Destroy(Object obj, float t = 0) { if (obj) Engine.destroys.Add((obj, Engine.now + t)); }
+		public static void Destroy(Object obj, float t = 0)
+		{
+			if (!obj) return;
+			obj.dying |= t <= 0; // gets no more messages this frame
+			Engine.destroys.Add((obj, Engine.now + t));
+		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
@@ -85,7 +90,7 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
+		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c));
 		public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 
 		internal IEnumerable<GameObject> Tree(bool activeOnly)
@@ -132,7 +137,7 @@ namespace UnityEngine
 			}
 		}
 		internal virtual void OnEnabled() { }
-		internal bool Running => _enabled && !destroyed && gameObject.activeInHierarchy;
+		internal bool Running => _enabled && !dying && !gameObject.dying && !destroyed && gameObject.activeInHierarchy;
 	}
 
 	public class MonoBehaviour : Behaviour

@@ -91,7 +91,8 @@ namespace UnityEngine
 		public static void Lift() => Input.touching = false;
 
 		internal static GameObject Root(GameObject g) { Transform t = g.transform; while (t.parent != null) t = t.parent; return t.gameObject; }
-		internal static IEnumerable<GameObject> Scene() => roots.Where(g => !g.prefab).ToList().SelectMany(g => g.Tree(true));
+		/// <summary>Host: every active object of the scene, parents first.</summary>
+		public static IEnumerable<GameObject> Scene() => roots.Where(g => !g.prefab).ToList().SelectMany(g => g.Tree(true));
 		static List<Behaviour> Behaviours() => Scene().SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 
 		static void Broadcast(string message)
