@@ -177,9 +177,9 @@ public class Level
 		GameObject model = Obj("Model", e);
 		model.AddComponent<Animation>();
 		EnemySwordAttackCollider sword = model.AddComponent<EnemySwordAttackCollider>();
-		GameObject swordBox = Obj("SwordHitBox", model, 0, 0, 1);
+		GameObject swordBox = Obj("SwordHitBox", model, 0, 0, 1.5f);
 		swordBox.layer = 2;
-		sword.attackHitBoxes = new Collider[] { Box<BoxCollider>(swordBox, true, 1, 1, 1.5f) };
+		sword.attackHitBoxes = new Collider[] { Box<BoxCollider>(swordBox, true, 1, 1, 3) };
 		GameObject back = Obj("EnemyBack", e, 0, 0, -1);
 		back.layer = 2;
 		back.AddComponent<EnemyBack>();

@@ -40,4 +40,21 @@ public abstract class GameTest : System.IDisposable
 	}
 
 	protected bool Logged(string text) => Log.Any(m => m.Contains(text));
+
+	/// <summary>Stands an enemy still at a place, turned by yaw degrees from +z.</summary>
+	protected static GameObject Place(GameObject enemy, float x, float z, float yaw = 0)
+	{
+		enemy.GetComponent<PathFollow>().enabled = false;
+		enemy.transform.position = new Vector3(x, 0.5f, z);
+		enemy.transform.rotation = Quaternion.Euler(0, yaw, 0);
+		return enemy;
+	}
+
+	/// <summary>Gives an object's legacy Animation clips 2 s long, so what plays can be read.</summary>
+	protected static Animation Clips(GameObject g, params string[] names)
+	{
+		Animation animation = g.GetComponentInChildren<Animation>();
+		foreach (string name in names) animation.AddClip(new AnimationClip { length = 2 }, name);
+		return animation;
+	}
 }

@@ -16,15 +16,6 @@ public class PlayerTests : GameTest
 		return l;
 	}
 
-	/// <summary>Stands an enemy still at a place, facing +z.</summary>
-	GameObject Place(GameObject enemy, float x, float z)
-	{
-		enemy.GetComponent<PathFollow>().enabled = false;
-		enemy.transform.position = new Vector3(x, 0.5f, z);
-		enemy.transform.rotation = Quaternion.identity;
-		return enemy;
-	}
-
 	static float Health(GameObject enemy) => enemy.GetComponent<EnemyHealth>().HealthBar.fillAmount;
 
 	[Fact]
@@ -177,7 +168,7 @@ public class PlayerTests : GameTest
 		Start();
 		GameObject archer = Place(l.Archer, 0, 1.5f);
 		string[] deaths = { "death_from_the_back", "falling_back_death", "standing_death_left_02" };
-		foreach (string clip in deaths) archer.GetComponentInChildren<Animation>().AddClip(new AnimationClip { length = 2 }, clip);
+		Clips(archer, deaths);
 		InputHandler.Instance.Attack();
 		Run(0.02f);
 		Assert.Equal(0.9f, Health(archer), 3);
@@ -300,7 +291,7 @@ public class PlayerTests : GameTest
 	{
 		Start();
 		GameObject archer = Place(l.Archer, 0, 3.5f);
-		archer.GetComponentInChildren<Animation>().AddClip(new AnimationClip { length = 2 }, "death_from_the_back");
+		Clips(archer, "death_from_the_back");
 		Run(0.1f);
 		Assert.True(l.StealthButton.activeSelf);
 		Engine.Press(KeyCode.Space);
