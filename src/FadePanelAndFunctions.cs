@@ -24,9 +24,8 @@ public class FadePanelAndFunctions : MonoBehaviour {
             Panel.color = Temp;
 
 
-            // Alpha only goes up after the countdown, so this is reached only if it was already at
-            // or below 0.
-            if (Temp.a <= 0)
+            // Once the panel is fully faded in, the menu is loaded.
+            if (Temp.a >= 1)
             {
                 if (LoadingToMenu == true)
                 {

@@ -77,6 +77,7 @@ namespace UnityEngine
 			foreach (GameObject g in roots.ToList()) DestroyNow(g);
 			invokes.Clear(); routines.Clear(); destroys.Clear();
 			pendingLoad = null; now = fixedTime = 0; frame = 0;
+			Application.loadedLevelName = ""; Application.loadedLevel = 0;
 			Time.timeScale = 1; Time.deltaTime = 0;
 			Input.held.Clear(); Input.down.Clear(); Input.axes.Clear(); Input.touching = false;
 		}
