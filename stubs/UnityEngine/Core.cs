@@ -67,7 +67,7 @@ namespace UnityEngine
 		{
 			if (active == value) return;
 			active = value;
-			if (value) Engine.WakeTree(this);
+			if (value) Engine.WakeTree(this, true);
 			else Engine.routines.RemoveAll(r => !r.owner.gameObject.activeInHierarchy);
 		}
 

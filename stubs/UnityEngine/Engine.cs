@@ -102,16 +102,17 @@ namespace UnityEngine
 				if (b.started && b.Running) Send(b, message);
 		}
 
-		internal static void WakeTree(GameObject g)
+		/// <summary>Awake and OnEnable for what has not woken (inside a frame only), OnEnable again for what was switched back on.</summary>
+		internal static void WakeTree(GameObject g, bool reactivated = false)
 		{
-			if (!inStep || Root(g).prefab) return;
+			if (Root(g).prefab) return;
 			foreach (GameObject o in g.Tree(true).ToList())
 				foreach (Component c in o.components.ToList())
 				{
-					if (c.awake || !o.activeInHierarchy) continue;
-					c.awake = true;
-					Send(c, "Awake");
-					if (c is Behaviour b && b.Running) { b.OnEnabled(); Send(b, "OnEnable"); }
+					if (!o.activeInHierarchy || (!c.awake && !inStep)) continue;
+					bool woken = !c.awake;
+					if (woken) { c.awake = true; Send(c, "Awake"); }
+					if ((woken || reactivated) && c is Behaviour b && b.Running) { b.OnEnabled(); Send(b, "OnEnable"); }
 				}
 		}
 
