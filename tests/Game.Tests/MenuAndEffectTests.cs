@@ -370,6 +370,7 @@ public class MenuAndEffectTests : GameTest
 		Engine.Press(KeyCode.Space);
 		Run(0.02f);
 		Assert.Equal(1, Shells());
+		Assert.True(Engine.Scene().First(g => g.name == "Shell").transform.position.z > 2.2f);
 		Run(0.5f);
 		Engine.Press(KeyCode.Space);
 		Run(0.02f);
