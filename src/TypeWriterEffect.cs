@@ -7,7 +7,7 @@ using System.Collections;
 /// </summary>
 public class TypeWriterEffect : MonoBehaviour {
 
-	public float Delay = 0.03f;
+	const float Delay = 0.03f;
 	string message;
 	Text target;
 

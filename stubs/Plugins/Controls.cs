@@ -13,15 +13,13 @@ namespace CnControls
 public class SimpleJoystick : MonoBehaviour
 {
 	public static SimpleJoystick Instance;
-	public string HorizontalAxisName = "Horizontal";
-	public string VerticalAxisName = "Vertical";
 
 	void Awake() { Instance = this; }
 
 	/// <summary>Lets go of the stick: its axes go back to 0.</summary>
 	public void Disable()
 	{
-		Engine.SetAxis(HorizontalAxisName, 0);
-		Engine.SetAxis(VerticalAxisName, 0);
+		Engine.SetAxis("Horizontal", 0);
+		Engine.SetAxis("Vertical", 0);
 	}
 }
