@@ -84,8 +84,9 @@ namespace UnityEngine
 		const int DefaultRaycastLayers = ~(1 << 2);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		internal static IEnumerable<Collider> Colliders() =>
-			Engine.Scene().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
+		internal static List<Collider> Colliders() => Colliders(Engine.Scene());
+		static List<Collider> Colliders(IEnumerable<GameObject> scene) =>
+			scene.SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 
 		public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation)
 		{
@@ -134,7 +135,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody r in scene.SelectMany(g => g.components.OfType<Rigidbody>()))
 				if (!r.isKinematic) r.transform.position += r.velocity * Time.deltaTime;
-			List<Collider> all = Colliders().ToList();
+			List<Collider> all = Colliders(scene);
 			var now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
