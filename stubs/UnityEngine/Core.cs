@@ -288,7 +288,11 @@ namespace UnityEngine
 
 		public static string loadedLevelName { get; internal set; } = "";
 		public static int loadedLevel { get; internal set; }
-		public static void LoadLevel(string name) => Engine.pendingLoad = name;
+		public static void LoadLevel(string name)
+		{
+			if (string.IsNullOrEmpty(name)) { Debug.LogError("Scene '" + name + "' couldn't be loaded: it is not in the build settings"); return; }
+			Engine.pendingLoad = name;
+		}
 		public static void LoadLevel(int index) => Engine.pendingLoad = index;
 		public static AsyncOperation LoadLevelAsync(string name) { LoadLevel(name); return new AsyncOperation(); }
 		public static AsyncOperation LoadLevelAsync(int index) { LoadLevel(index); return new AsyncOperation(); }

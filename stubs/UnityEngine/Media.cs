@@ -186,6 +186,7 @@ namespace UnityEngine.AI
 		}
 		public void Stop() => stopped = true;
 		public void Resume() => stopped = false;
+		internal override void OnEnabled() { destination = null; stopped = false; } // switched on again: placed anew, no path
 
 		internal void Move(float deltaTime)
 		{

@@ -29,7 +29,7 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		static bool inMove;
+		bool inMove; // each controller keeps its own guard against re-entrant hit messages
 		public bool isGrounded { get; private set; }
 
 		public void Move(Vector3 motion)

@@ -131,6 +131,9 @@ public class MenuAndEffectTests : GameTest
 		Assert.Equal(1, Log.Count(m => m == "BUY ADS"));
 		b.Medium_Setting();
 		Assert.Equal(1, PlayerPrefs.GetInt("DifficultyLevel"));
+		b.Medium(); // no level chosen yet: nothing to load, the menu stays
+		Run(0.02f);
+		Assert.True(b && difficulty.activeSelf);
 
 		// J18's level click stores the level that the difficulty buttons load
 		Level.Obj("Stages").AddComponent<LoadSceneOnClick>().LoadScene5();
@@ -412,19 +415,20 @@ public class MenuAndEffectTests : GameTest
 		Assert.False(first);
 		Assert.Single(Engine.Scene(), g => g.name == "Spark");
 
-		GameObject box = Level.Obj("Crate", null, 3, 0.5f, 0.9f);
+		// the player walks into an "Enemy"; its controller, pushed by RTSControl, meets a crate
+		GameObject enemy = Level.Obj("Enemy", null, 0, 0.5f, 0.9f);
+		enemy.AddComponent<CharacterController>();
+		enemy.AddComponent<ImpactReceiver>();
+		GameObject box = Level.Obj("Crate", null, 0, 0.5f, 1.95f);
 		Level.Box<BoxCollider>(box, false);
 		Rigidbody body = box.AddComponent<Rigidbody>();
-		CharacterController walker = Level.Obj("Walker", null, 3, 0.5f, 0).AddComponent<CharacterController>();
-		walker.gameObject.AddComponent<ImpactReceiver>();
-		Run(0.02f);
-		walker.Move(new Vector3(0, 0, 0.1f));
-		Assert.Equal(new Vector3(0, 0, 2), body.velocity);
+		Engine.SetAxis("Vertical", 1);
 		Run(0.1f);
-		Assert.True(box.transform.position.z > 1);
+		Assert.Equal(new Vector3(0, 0, 2), body.velocity);
+		Assert.True(box.transform.position.z > 1.95f);
 		body.velocity = Vector3.zero;
 		body.isKinematic = true;
-		walker.Move(new Vector3(0, 0, 0.1f));
+		Run(0.1f);
 		Assert.Equal(Vector3.zero, body.velocity);
 	}
 }

@@ -286,12 +286,12 @@ public class PlayerTests : GameTest
 		Assert.False(l.WatchAdButton.activeSelf);
 	}
 
-	[Fact]
-	public void J7_StealthKillFromBehindWalksUpAndKills()
+	/// <summary>Stands the enemy 3.5 ahead of the player, its back turned, and starts the kill with Space.</summary>
+	GameObject StealthKillBySpace(GameObject enemy)
 	{
-		Start();
-		GameObject archer = Place(l.Archer, 0, 3.5f);
-		Clips(archer, "death_from_the_back");
+		Vector3 p = l.Player.transform.position;
+		Place(enemy, p.x, p.z + 3.5f);
+		Clips(enemy, "death_from_the_back");
 		Run(0.1f);
 		Assert.True(l.StealthButton.activeSelf);
 		Engine.Press(KeyCode.Space);
@@ -300,16 +300,28 @@ public class PlayerTests : GameTest
 		Assert.True(StealthKill.Instance.Stealthkill);
 		Run(0.5f);
 		Assert.True(Anim.GetCurrentAnimatorStateInfo(0).IsName("Stabbing"));
-		Assert.True(Vector3.Distance(l.Player.transform.position, archer.transform.position) < 3);
+		Assert.True(Vector3.Distance(l.Player.transform.position, enemy.transform.position) < 3);
 		Run(2.5f);
+		Assert.Equal(16, enemy.layer);
+		return enemy;
+	}
+
+	[Fact]
+	public void J7_StealthKillFromBehindWalksUpAndKillsTwiceInARun()
+	{
+		Start();
+		GameObject archer = StealthKillBySpace(l.Archer);
 		Assert.Equal(1, EnemyCount.Instance.Counter);
-		Assert.Equal(16, archer.layer);
 		Assert.True(archer.GetComponentInChildren<Animation>().IsPlaying("death_from_the_back"));
 		Assert.Null(archer.GetComponent<bl_MiniMapItem>());
 		Assert.Null(archer.GetComponent<FieldOfView>());
 		Assert.Null(archer.GetComponent<EnemyHealth>());
 		Assert.DoesNotContain(archer, CloserEnemy.Instance.CloserEnemies);
 		Assert.True(Logged("PlayOneShot die"));
+
+		Run(4); // everything the first kill queued has run
+		StealthKillBySpace(l.Swordsman);
+		Assert.Equal(0, EnemyCount.Instance.Counter);
 	}
 
 	[Fact]
