@@ -21,10 +21,10 @@ public class BackButtonAccordingToScene : MonoBehaviour {
     /// </summary>
     public static bool EnableSelectLevel;
 
-    void Awake()
+    void Start()
     {
-        // Reset on every scene start so only a back press made just before loading carries into
-        // the menu.
+        // Reset on every scene start, after every Awake has read it, so only a back press made
+        // just before loading carries into the menu.
         EnableSelectLevel = false;
     }
     void Update () {

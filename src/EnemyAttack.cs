@@ -85,7 +85,10 @@ public class EnemyAttack : MonoBehaviour
         else if (PlayerRef.GetComponent<PlayerHealth>().HealthBar.fillAmount <= 0)
         {
             GetComponentInChildren<Animation>().CrossFade("unarmed_idle");
-            GetComponent<MineBotAI>().canMove = false;
+            if (GetComponent<MineBotAI>() != null)
+            {
+                GetComponent<MineBotAI>().canMove = false;
+            }
         }
     }
     /// <summary>

@@ -104,7 +104,7 @@ public class FieldOfView : MonoBehaviour
 		if ( Vector3.Distance(transform.position ,PlayerAddress.transform.position ) <= 20f &&
 			InputHandler.Instance.WalkOrRun ==0.5f )
 		{
-			if (CnControls.CnInputManager.GetAxis ("Horizontal") > 0 || CnControls.CnInputManager.GetAxis ("Vertical") > 0)
+			if (CnControls.CnInputManager.GetAxis ("Horizontal") != 0 || CnControls.CnInputManager.GetAxis ("Vertical") != 0)
 			{
 				EnemySeesThePlayerStatic 		= true;
 				if ( GetComponent <MineBotAI> () != null )

@@ -372,6 +372,7 @@ public class StealthKill : MonoBehaviour
         // Runs after EnemyPosition is nulled below, so it falls back to EnemyAddress.
         Invoke("EnemyFieldOfViewDisable", 2f);
         ButtonController.Instance.StealthKillObj.gameObject.SetActive(false);
+        transform.parent.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
         CameraRot = false;
         Stealthkill = false;
         RunUpdate = false;

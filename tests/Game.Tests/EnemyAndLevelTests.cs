@@ -22,9 +22,9 @@ public class EnemyAndLevelTests : GameTest
 	public void J10_WalkingWakesTheEnemyAlliesAreAlertedAndASeenTargetIsAttacked()
 	{
 		Start();
-		GameObject archer = Place(l.Archer, 0, 19);
-		GameObject swordsman = Place(l.Swordsman, 8, 22); // beside the archer, out of its sight and the player's reach
-		Engine.SetAxis("Horizontal", 0.2f);
+		GameObject archer = Place(l.Archer, 0, 15);
+		GameObject swordsman = Place(l.Swordsman, 10, 18); // beside the archer, out of its sight and the player's reach
+		Engine.SetAxis("Horizontal", -0.2f); // walking left
 		Run(0.8f);
 		Engine.SetAxis("Horizontal", 0);
 		Assert.True(archer.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
@@ -129,6 +129,24 @@ public class EnemyAndLevelTests : GameTest
 		Run(0.1f);
 		Assert.True(model.IsPlaying("unarmed_idle"));
 		Assert.False(swordsman.GetComponent<MineBotAI>().canMove);
+	}
+
+	[Fact]
+	public void J11_PlayerKilledByArrowsWhileTheSwordsmanChasesLeavesTheEnemiesIdle()
+	{
+		Start();
+		GameObject archer = Place(l.Archer, 0, 10, 180), swordsman = Place(l.Swordsman, 0, 25, 180);
+		Animation bow = Clips(archer, "unarmed_idle"), sword = Clips(swordsman, "unarmed_idle");
+		foreach (EnemyAttack attack in new[] { archer, swordsman }.Select(e => e.GetComponent<EnemyAttack>()))
+		{
+			attack.target = l.Player;
+			attack.Attack = true;
+		}
+		l.Health.fillAmount = 0.1f;
+		Run(2);
+		Assert.Equal(0, l.Player.layer);
+		Assert.Null(swordsman.GetComponent<MineBotAI>()); // it was chasing
+		Assert.True(bow.IsPlaying("unarmed_idle") && sword.IsPlaying("unarmed_idle"));
 	}
 
 	[Fact]

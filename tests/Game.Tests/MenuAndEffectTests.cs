@@ -172,10 +172,10 @@ public class MenuAndEffectTests : GameTest
 		Engine.Touch(new Vector3(50, 50));
 		Run(0.02f);
 		Assert.Equal("MainMenu", Application.loadedLevelName);
+		Back(true); // wakes before the canvases
 		GameObject canvas = Level.Obj("Canvas"), levels = Level.Obj("LevelSelection");
 		canvas.AddComponent<DisableEnableAccordingToBackButton>();
 		levels.AddComponent<DisableEnableAccordingToBackButton>();
-		Back(true);
 		Run(0.02f);
 		Assert.False(canvas.activeSelf);
 		Assert.True(levels.activeSelf);

@@ -341,9 +341,22 @@ public class PlayerTests : GameTest
 		l.Player.transform.rotation = Quaternion.identity;
 		Run(0.1f);
 		StealthKill.Instance.PlayerToEnemyRaycast();
-		Run(0.5f);
-		StealthKill.Instance.DeactiveStealth();
+		Run(0.06f);
+		StealthKill.Instance.DeactiveStealth(); // during the approach: the stick has the player again
 		Assert.False(StealthKill.Instance.Stealthkill);
+		Vector3 p = l.Player.transform.position;
+		Engine.SetAxis("Horizontal", -1);
+		Run(0.2f);
+		Engine.SetAxis("Horizontal", 0);
+		Assert.True(l.Player.transform.position.x < p.x - 1);
+		Assert.Equal(p.z, l.Player.transform.position.z, 3);
+
+		l.Player.transform.position = p;
+		l.Player.transform.rotation = Quaternion.identity;
+		Run(0.1f);
+		StealthKill.Instance.PlayerToEnemyRaycast();
+		Run(0.5f);
+		StealthKill.Instance.DeactiveStealth(); // during the stab
 		Assert.True(Anim.GetCurrentAnimatorStateInfo(0).IsName("Sword"));
 		Run(3);
 		Assert.Equal(2, EnemyCount.Instance.Counter);
