@@ -262,12 +262,12 @@ public class EnemyAndLevelTests : GameTest
 		GameObject bomb = Level.Obj("Bomb", null, -10, 0.5f, 14, active: false);
 		Marker(0).Bomb = bomb;
 		Enter(0);
-		Assert.True(dialogue.transform.parent.gameObject.activeSelf && dialogue.CounterStatement == 0);
 		Assert.True(l.Animator.GetCurrentAnimatorStateInfo(0).IsName("Pickup"));
 		Assert.False(RTSControl.Instance.enabled);
 		Assert.False(bomb.activeSelf);
 		Run(1.1f);
 		Assert.True(bomb.activeSelf);
+		StatementStarted(dialogue, "Bomb");
 
 		Engine.Unload();
 		Start();
@@ -293,7 +293,8 @@ public class EnemyAndLevelTests : GameTest
 		Enter(1);
 		Assert.Null(hostage.transform.parent);
 		Assert.Equal(23.222f, hostage.transform.position.y, 3);
-		Assert.True(ObjectiveCompleteText.Instance.transform.parent.gameObject.activeSelf);
+		Run(0.5f);
+		StatementStarted(ObjectiveCompleteText.Instance, "Free");
 
 		Engine.Unload();
 		Start();
@@ -338,8 +339,16 @@ public class EnemyAndLevelTests : GameTest
 		dialogue.NextButtonObj = next;
 		dialogue.Text = text; dialogue.Text2 = text2; dialogue.Text3 = text3;
 		dialogue.OkTexture = new Sprite(); dialogue.DefaultTexture = new Sprite();
+		dialogue.ObjectWhichYouWantToDisable = new[] { Level.Obj("Hud") };
 		Run(0.02f);
 		return dialogue;
+	}
+
+	/// <summary>The statement began: its first line typed out, what it hides hidden.</summary>
+	static void StatementStarted(ObjectiveCompleteText d, string line)
+	{
+		Assert.Equal(line, d.TextObj.GetComponent<Text>().text);
+		Assert.False(d.ObjectWhichYouWantToDisable[0].activeSelf);
 	}
 
 	void Next(ObjectiveCompleteText d) { d.NextButtonObj.GetComponent<Button>().onClick.Invoke(); Run(0.5f); }

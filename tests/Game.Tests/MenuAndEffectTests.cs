@@ -101,7 +101,8 @@ public class MenuAndEffectTests : GameTest
 		Assert.True(store.activeSelf);
 		b.Yes_VisitStore();
 		Assert.False(store.activeSelf);
-		Assert.Equal(3, Log.Count(m => m.StartsWith("Application.OpenURL")));
+		Assert.Equal(new[] { "https://play.google.com/store/apps/details?id=com.example.sample.game", "https://play.google.com/store/apps/details?id=com.example.other.game",
+			"https://play.google.com/store/apps/dev?id=YOUR_DEVELOPER_ID" }, Log.Where(m => m.StartsWith("Application.OpenURL ")).Select(m => m.Substring(20)));
 		b.SettingButton_MainMenu();
 		Assert.True(setting.activeSelf);
 		b.SettingButton_MainMenu_Select();
@@ -112,18 +113,19 @@ public class MenuAndEffectTests : GameTest
 	public void J17_SettingsDifficultyTerrainAndNoAds()
 	{
 		ButtonScript b = Menu();
+		CanvasHandler.Setting_bool = false; // a static: an earlier run may have set it
 		b.SettingButton();
 		Assert.True(CanvasHandler.Setting_bool);
 		Run(1.1f);
-		Assert.True(Logged("DisableRCCControlButton"));
 		Assert.Equal(1, Time.timeScale);
 		Run(1);
 		Assert.Equal(0, Time.timeScale);
 
-		b.SnowButton();
-		Assert.Equal(1, PlayerPrefs.GetInt("Snow") - PlayerPrefs.GetInt("Hill"));
 		b.HillButton();
-		Assert.Equal(1, PlayerPrefs.GetInt("Hill") - PlayerPrefs.GetInt("Snow"));
+		b.SnowButton();
+		Assert.Equal((1, 0), (PlayerPrefs.GetInt("Snow"), PlayerPrefs.GetInt("Hill")));
+		b.HillButton();
+		Assert.Equal((0, 1), (PlayerPrefs.GetInt("Snow"), PlayerPrefs.GetInt("Hill")));
 		b.NoAds();
 		Assert.Equal(1, Log.Count(m => m == "BUY ADS"));
 		PlayerPrefs.SetInt("RemoveADDS", 1);
@@ -195,6 +197,7 @@ public class MenuAndEffectTests : GameTest
 		EnableStagesScript keeper = Level.Obj("Keeper").AddComponent<EnableStagesScript>();
 		keeper.EnableScript = keeper.EnableScript2 = stages.gameObject;
 		Level.Obj("Show").AddComponent<ShowThePanels>();
+		ShowThePanels.showPanels = false; // a static: an earlier run may have set it
 		Time.timeScale = 0.5f;
 		Run(0.02f);
 		Assert.Equal(1, Time.timeScale);
@@ -211,13 +214,10 @@ public class MenuAndEffectTests : GameTest
 		Assert.True(loading.MainMenu.activeSelf);
 		Assert.False(loading.transform.parent.gameObject.activeSelf);
 
-		stages.enabled = false;
-		Run(0.04f);
-		Assert.True(stages.Stages[0].activeSelf);
-		Assert.False(stages.Stages[1].activeSelf || stages.Stages[2].activeSelf);
+		stages.enabled = false; // switched back on by the keeper: only a running script shows stage 2
 		PlayerPrefs.SetInt("Level1Completed", 1);
-		Run(0.02f);
-		Assert.True(stages.Stages[1].activeSelf);
+		Run(0.04f);
+		Assert.True(stages.Stages[0].activeSelf && stages.Stages[1].activeSelf);
 		Assert.False(stages.Stages[2].activeSelf);
 
 		Level.Obj("Selected").AddComponent<LevelSelectedLoading>();
@@ -304,6 +304,7 @@ public class MenuAndEffectTests : GameTest
 		Run(0.02f);
 		AttackSounds events = Level.Obj("Model").AddComponent<AttackSounds>();
 		SoundEffectsHelper s = SoundEffectsHelper.Instance;
+		s.transform.position = new Vector3(1, 2, 3);
 		var calls = new (System.Action play, string clip)[] {
 			(events.Sword1, "sword1"), (events.Sword2, "sword2"), (events.Sword3, "sword3"), (events.NinjaStar, "ninjastar"),
 			(s.ButtonClickSoundEffect, "click"), (s.DieSound, "die"), (s.PlayerDieSoundEffect, "playerdie") };
@@ -311,7 +312,7 @@ public class MenuAndEffectTests : GameTest
 		{
 			Log.Clear();
 			play();
-			Assert.Equal(new[] { "PlayOneShot " + clip, "PlayClipAtPoint " + clip + " (0.00, 0.00, 0.00)" }, Log);
+			Assert.Equal(new[] { "PlayOneShot " + clip, "PlayClipAtPoint " + clip + " (1.00, 2.00, 3.00)" }, Log);
 		}
 	}
 

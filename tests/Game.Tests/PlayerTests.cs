@@ -116,10 +116,17 @@ public class PlayerTests : GameTest
 		Assert.True(State.IdleAttack); // a chained swing keeps it
 		Assert.False(TrailObj.Instance.trail.Emit);
 		Assert.False(State.Attack || Anim.GetBool("Attack") || Anim.GetBool("ExitLocomotion"));
-		Assert.InRange(Anim.GetInteger("SwordAnim"), 0, 3);
 		Anim.SetBool("AgainAttack", false);
 		new AttackAnimation().OnStateExit(Anim, info, 1);
 		Assert.False(State.IdleAttack);
+		var swings = new System.Collections.Generic.HashSet<int>(); // each swing picks one of the four
+		Random.InitState(1);
+		for (int i = 0; i < 40; i++)
+		{
+			new AttackAnimation().OnStateExit(Anim, info, 1);
+			swings.Add(Anim.GetInteger("SwordAnim"));
+		}
+		Assert.Equal(new[] { 0, 1, 2, 3 }, swings.OrderBy(s => s));
 
 		new BladeThrowAnimation().OnStateEnter(Anim, info, 0);
 		Assert.True(State.Idle);
@@ -329,17 +336,19 @@ public class PlayerTests : GameTest
 	{
 		Start();
 		GameObject archer = Place(l.Archer, 0, 3.5f);
-		archer.transform.rotation = Quaternion.Euler(0, 180, 0); // facing the player
-		Run(0.1f);
-		Assert.False(l.StealthButton.activeSelf);
-
-		archer.transform.rotation = Quaternion.identity;
 		l.Player.transform.rotation = Quaternion.Euler(0, 90, 0); // enemy outside the 30 degree sight
 		Run(0.1f);
 		Assert.Null(StealthKill.Instance.EnemyPosition);
 
+		Place(archer, 0, 1.5f, 180); // facing the player, its back still inside the trigger
 		l.Player.transform.rotation = Quaternion.identity;
 		Run(0.1f);
+		Assert.Same(archer.GetComponentInChildren<EnemyBack>().gameObject, StealthKill.Instance.EnemyPosition);
+		Assert.False(l.StealthButton.activeSelf);
+
+		Place(archer, 0, 3.5f); // turned away, the back at the same place
+		Run(0.1f);
+		Assert.True(l.StealthButton.activeSelf);
 		StealthKill.Instance.PlayerToEnemyRaycast();
 		Run(0.06f);
 		StealthKill.Instance.DeactiveStealth(); // during the approach: the stick has the player again
