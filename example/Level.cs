@@ -125,7 +125,7 @@ public class Level
 
 		l.Camera = Obj("Main Camera");
 		l.Camera.tag = "MainCamera";
-		l.Camera.transform.localEulerAngles = new Vector3(0, 25, 0); // GameCamera reads the pitch from y
+		l.Camera.transform.localEulerAngles = new Vector3(25, 0, 0);
 		l.Camera.AddComponent<Camera>();
 		l.Camera.AddComponent<GameCamera>().tank = l.Player.transform;
 
@@ -165,6 +165,7 @@ public class Level
 		FieldOfView view = e.AddComponent<FieldOfView>();
 		view.PlayerRef = l.Player; view.viewAngle = 120; view.MeleeSoldier = melee;
 		view.targetMask = (1 << 8) | (1 << 9);
+		view.obstacleMask = 1 << 10; // walls that block sight
 		EnemyAttack attack = e.AddComponent<EnemyAttack>();
 		attack.MeleeSoldier = melee; attack.PlayerRef = l.Player; attack.Arrow = l.ArrowPrefab;
 		attack.bulletSpawnPoint = Obj("ArrowSpawn", e, 0, 0, 0.8f);

@@ -403,7 +403,7 @@ public class ButtonScript : MonoBehaviour
 	{
 		for(int i = 0; i < PausePanel.Length;i++)
 		{
-			// Null entries are skipped here, but Deactive_PausePanel does not skip them.
+			// Null entries are skipped here and in Deactive_PausePanel.
 			if(PausePanel[i] != null)
 			{
 				PausePanel[i].gameObject.SetActive(true);
@@ -415,7 +415,10 @@ public class ButtonScript : MonoBehaviour
 	{
 		for(int i = 0; i < PausePanel.Length;i++)
 		{
-			PausePanel[i].gameObject.SetActive(false);
+			if(PausePanel[i] != null)
+			{
+				PausePanel[i].gameObject.SetActive(false);
+			}
 		}
 	}
 	

@@ -208,11 +208,10 @@ public class FieldOfView : MonoBehaviour
 				float dstToTarget 	= Vector3.Distance (transform.position, target.position);
 
 
-				// The mask is inverted, so the ray reports a hit on anything that is not in
-				// obstacleMask.
-				if (Physics.Raycast(transform.position,dirToTarget,dstToTarget,~obstacleMask) )
+				// Sight holds when no obstacle in obstacleMask lies between the enemy and the target.
+				if (!Physics.Raycast(transform.position,dirToTarget,dstToTarget,obstacleMask) )
 				{
-					if ( gameObject.layer ==9 )
+					if ( target.gameObject.layer !=9 )
 					{
 
 

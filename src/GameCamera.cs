@@ -23,8 +23,8 @@ public class GameCamera : MonoBehaviour
 	{
 		Instance=this;
 		Vector3 angles = transform.localEulerAngles;
-		x = angles.x;
-		y = angles.y;
+		x = angles.y * 10f;
+		y = angles.x;
  
 		if (GetComponent<Rigidbody>() != null)
 		{

@@ -69,12 +69,12 @@ public class InputHandler : MonoBehaviour {
 		// WalkOrRun only ever holds 0.5 or 1.0, so the exact float comparison holds.
 		if (WalkOrRun == 0.5f) {
 			WalkOrRun = 1.0f;
-			RTSControl.Instance.MovementSpeed = 5.0f;
+			RTSControl.Instance.MovementSpeed = 8.0f;
 			WalkAndRunObj.GetComponent <Image> ().sprite = RunTexture;
 
 		} else {
 			
-			RTSControl.Instance.MovementSpeed = 8.0f;
+			RTSControl.Instance.MovementSpeed = 5.0f;
 
 			WalkOrRun = 0.5f;
 			WalkAndRunObj.GetComponent <Image> ().sprite = WalkTexture;

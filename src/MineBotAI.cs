@@ -65,6 +65,12 @@ public class MineBotAI : MonoBehaviour {
 				//Moves the character to the target
 				if (GetComponent <FieldOfView> ().PlayerRef.GetComponent <StateManager> ().Swim != true) {
 					mNavMeshAgent.SetDestination (target.transform.position);
+					if (MeeleSoldier) {
+						anim.Play ("great_sword_run_inPlace");
+					} else {
+						anim.transform.localPosition = new Vector3 (anim.transform.localPosition.x, -0.183f, anim.transform.localPosition.z);
+						anim.Play ("standing_run_forward_inPlace");
+					}
 				} else {
 					mNavMeshAgent.Stop ();
 					mNavMeshAgent.speed = 0;
@@ -74,15 +80,6 @@ public class MineBotAI : MonoBehaviour {
 						anim.transform.localPosition = new Vector3 (anim.transform.localPosition.x, -0.6285659F, anim.transform.localPosition.z);
 						anim.Play ("standing_idle_01");
 					}
-				}
-
-				// Runs after the swim branch, so the run clip replaces the idle clip set just
-				// above in the same frame.
-				if (MeeleSoldier) {
-					anim.Play ("great_sword_run_inPlace");
-				} else {
-					anim.transform.localPosition = new Vector3 (anim.transform.localPosition.x, -0.183f, anim.transform.localPosition.z);
-					anim.Play ("standing_run_forward_inPlace");
 				}
 
 

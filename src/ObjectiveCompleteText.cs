@@ -72,6 +72,10 @@ public class ObjectiveCompleteText : MonoBehaviour {
 			
 			typeWriter.ShowText (Text3[Counter],TextObj.GetComponent <Text>());
 		}
+		string[] round = CounterStatement == 0 ? Text : CounterStatement == 1 ? Text2 : Text3;
+		if (round != null && round.Length == 1) {
+			Invoke ("ChangeTexture", 1f);
+		}
 
 		StringForSpeaking ();
 	}
@@ -130,6 +134,9 @@ public class ObjectiveCompleteText : MonoBehaviour {
 				}
 			} else if(CounterStatement == 1 && Text3.Length <= 0 && GameComplete) {
 				
+				GameOverAndCompleteHandler.Instance.GameCompleteFunc ();
+			} else if(CounterStatement == 2 && GameComplete) {
+
 				GameOverAndCompleteHandler.Instance.GameCompleteFunc ();
 			}
 			// Nulling the finished round stops it being shown again.

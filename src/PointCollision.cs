@@ -38,9 +38,9 @@ public class PointCollision : MonoBehaviour
 		MapIcon.transform.GetChild (0).GetComponent<bl_MiniMapItem> ().DestroyItem (true);
 		
 		// Index is static and shared by every marker, so it is bumped first and then read as the
-		// next point.
+		// next point, if one is left.
 		PointsCollection.Index++;
-		if (ForKillingMajor_RefofParent.transform.childCount > 0) {
+		if (ForKillingMajor_RefofParent.transform.childCount > 0 && PointsCollection.Index < ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection> ().Points.Length) {
 			ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection> ().Points [PointsCollection.Index].gameObject.SetActive (true);
 			PointsCollection.Object = ForKillingMajor_RefofParent.transform.GetComponent<PointsCollection> ().Points [PointsCollection.Index];
 		}

@@ -80,11 +80,11 @@ public class StealthKill : MonoBehaviour
 
                 if (Input.GetKey(KeyCode.Space))                       //WHEN PRESS KEY "SPACE" WE WILL MOVE PLAYER TOWARDS ENEMY
                 {
+                    direction = EnemyPosition.transform.parent.transform.position - transform.position;
                     Debug.DrawRay(transform.parent.transform.position, direction + new Vector3(0, 0.2f, 0), Color.black, 10);
                     RaycastHit hit;
 
-                    // The ray starts from the player body and uses the direction computed in the
-                    // target loop above.
+                    // The ray starts from the player body toward the chosen target.
                     if (Physics.Raycast(transform.parent.transform.position, direction, out hit, Mathf.Infinity))         //DETECT PLAYER COLUDE WITH ANYTHING
                     {
                         print(hit.transform.gameObject.layer);
@@ -129,11 +129,11 @@ public class StealthKill : MonoBehaviour
                 float distance = Vector3.Distance(transform.position, EnemyPosition.transform.position);
 
                 // WE ADD THIS DISTANCE TO MAKE SURE PLAYER IS REACH ENEMY BACK THEN STOP MOVING
-                if (distance < 2f && !BeforeStealth)
+                if (distance < 2f && !BeforeStealth && !IsInvoking("EnemyStabedAnimation"))
                 {
                     // The stab needs two frames: one frame inside 2 units sets BeforeStealth, and
                     // PlayerAnimationEffect runs on the next frame that reaches the else branch
-                    // with it set.
+                    // with it set. Once the stab is under way it is not started again.
                     BeforeStealth = true;
                 }
 
@@ -146,8 +146,7 @@ public class StealthKill : MonoBehaviour
                     }
 
                     BeforeStealth = false;
-                    // InputHandling stays true until ActiveWeapon clears it, and only if a target
-                    // is still set then.
+                    // InputHandling stays true until ActiveWeapon or DeactiveStealth clears it.
                     InputHandling = true;                                   //DON'T LET PLAYER TO SHOOT IF STEALTH KILL IS ON
                 }
             }
@@ -182,8 +181,11 @@ public class StealthKill : MonoBehaviour
         {
             if (EnemyPosition == col.gameObject)
             {
-                // Clearing the chosen target lets the Update loop pick another one.
+                // Clearing the chosen target and any approach to it lets the Update loop pick
+                // another one.
                 EnemyPosition = null;
+                Stealthkill = false;
+                transform.parent.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = false;
                 ButtonController.Instance.StealthKillObj.gameObject.SetActive(false);
             }
 
@@ -264,9 +266,9 @@ public class StealthKill : MonoBehaviour
             transform.parent.transform.rotation = Quaternion.Lerp(transform.parent.rotation, StealthKill.Instance.EnemyPosition.transform.parent.transform.rotation, Time.deltaTime * 20f);
         }
 
-        // RunUpdate limits the kill to one run. It is cleared below whether or not this block
-        // runs.
-        if (RunUpdate)         //FOR ONLY ONCE AS RUNUPDATE BECOME FALSE AFTER THIS ITERATION
+        // RunUpdate limits the kill to one run, and a target that is gone by now is not killed.
+        // RunUpdate is cleared below whether or not this block runs.
+        if (RunUpdate && EnemyPosition != null)         //FOR ONLY ONCE AS RUNUPDATE BECOME FALSE AFTER THIS ITERATION
         {
             SoundEffectsHelper.Instance.DieSound();        //PLAY SOUND
             if (EnemyCount.Instance != null)         //DECREASE THE ENEMY COUNT
@@ -342,8 +344,9 @@ public class StealthKill : MonoBehaviour
 
         CameraRot = false;
 
-        // Buttons and shooting are restored only if a target is still set at this point.
-        if (EnemyPosition != null)
+        // Buttons and shooting are restored once the target is gone; a newly chosen target keeps
+        // its stealth button.
+        if (EnemyPosition == null)
         {
             for (int i = 0; i < Instance.DisableButtonsDuringStealthKill.Length; i++)
             {
@@ -376,6 +379,7 @@ public class StealthKill : MonoBehaviour
         CameraRot = false;
         Stealthkill = false;
         RunUpdate = false;
+        InputHandling = false;
         EnemyPosition = null;
     }
 

@@ -23,7 +23,7 @@ public class TankTranslator : MonoBehaviour
         // A zero translation means no key was pressed, so nothing moves.
         if (translation != Vector3.zero)
         {
-            transform.Translate(translation);
+            transform.Translate(translation, Space.World);
             // Passes the same offset to every child trail renderer; when disabled, the trails are
             // not given the offset.
             if(TrailTranslationEnabled)

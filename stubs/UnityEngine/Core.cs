@@ -149,6 +149,7 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate });
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.owner == this);
+		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.owner == this && i.method == methodName);
 
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -166,6 +167,8 @@ namespace UnityEngine
 		}
 		public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
 	}
+
+	public enum Space { World, Self }
 
 	public class Transform : Component
 	{
@@ -220,7 +223,7 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
 		public void LookAt(Transform target) => LookAt(target.position);
 		public void LookAt(Vector3 worldPosition) { if (worldPosition != position) rotation = Quaternion.LookRotation(worldPosition - position); }
-		public void Translate(Vector3 translation) => position += rotation * translation;
+		public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation : rotation * translation;
 		public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = _localRotation * Quaternion.Euler(xAngle, yAngle, zAngle);
 	}
 

@@ -23,17 +23,23 @@ public class EnemyAndLevelTests : GameTest
 	{
 		Start();
 		GameObject archer = Place(l.Archer, 0, 15);
-		GameObject swordsman = Place(l.Swordsman, 10, 18); // beside the archer, out of its sight and the player's reach
+		GameObject swordsman = Place(l.Swordsman, 3, 24); // in the archer's sight, out of the player's reach
 		Engine.SetAxis("Horizontal", -0.2f); // walking left
 		Run(0.8f);
 		Engine.SetAxis("Horizontal", 0);
 		Assert.True(archer.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
 		Assert.True(archer.GetComponent<MineBotAI>().enabled && archer.GetComponent<MineBotAI>().canMove);
-		Assert.False(archer.GetComponent<EnemyAttack>().Attack); // the player is behind it
+		Assert.False(archer.GetComponent<EnemyAttack>().Attack); // the player is behind it, the ally is no target
 		Assert.True(swordsman.GetComponent<FieldOfView>().EnemySeesThePlayerStatic);
 		Assert.False(swordsman.GetComponent<PathFollow>().enabled);
 
 		Place(archer, l.Player.transform.position.x, 8, 180);
+		GameObject wall = Level.Obj("Wall", null, l.Player.transform.position.x, 0.5f, 4);
+		Level.Box<BoxCollider>(wall, false, 4, 2, 0.5f);
+		wall.layer = 10;
+		Run(0.7f);
+		Assert.False(archer.GetComponent<EnemyAttack>().Attack);
+		wall.SetActive(false);
 		Run(0.7f);
 		Assert.True(archer.GetComponent<EnemyAttack>().Attack);
 		Assert.Same(l.Player, archer.GetComponent<EnemyAttack>().target);
@@ -169,7 +175,7 @@ public class EnemyAndLevelTests : GameTest
 	{
 		Start();
 		GameObject archer = Place(l.Archer, 0, 30);
-		Animation model = Clips(archer, "standing_run_forward_inPlace");
+		Animation model = Clips(archer, "standing_run_forward_inPlace", "standing_idle_01");
 		MineBotAI ai = archer.GetComponent<MineBotAI>();
 		ai.enabled = ai.canMove = true;
 		Run(1);
@@ -181,6 +187,7 @@ public class EnemyAndLevelTests : GameTest
 		float z = archer.transform.position.z;
 		Run(0.5f);
 		Assert.Equal(z, archer.transform.position.z, 3);
+		Assert.True(model.IsPlaying("standing_idle_01"));
 
 		l.Player.layer = 0;
 		Run(0.04f);
@@ -271,14 +278,18 @@ public class EnemyAndLevelTests : GameTest
 
 		Engine.Unload();
 		Start();
-		PointCollision marker = Marker(0);
-		for (int i = 0; i < 3; i++) Level.Obj("Spark" + i, marker.gameObject).AddComponent<ParticleSystem>();
-		marker.BulletHitObjective();
-		Run(0.02f);
+		void Shoot(PointCollision marker)
+		{
+			for (int i = 0; i < 3; i++) Level.Obj("Spark" + i, marker.gameObject).AddComponent<ParticleSystem>();
+			marker.BulletHitObjective();
+			Run(0.02f);
+			Assert.Empty(marker.GetComponentsInChildren<ParticleSystem>());
+		}
+		Shoot(Marker(0));
 		Assert.Equal(1, PointsCollection.Index);
 		Assert.True(PointsCollection.Brake);
 		Assert.True(l.Points.transform.GetChild(1).gameObject.activeSelf);
-		Assert.Empty(marker.GetComponentsInChildren<ParticleSystem>());
+		Shoot(Marker(1)); // the last one
 	}
 
 	[Fact]
@@ -382,6 +393,19 @@ public class EnemyAndLevelTests : GameTest
 		Run(0.5f);
 		Assert.Equal("Done", text.text);
 		Next(d);
+		Assert.True(l.CompletePanel.activeSelf);
+
+		Engine.Unload();
+		Start();
+		d = Dialogue(new[] { "Find" }, new[] { "Fight" }, "Home");
+		d.GameComplete = true;
+		for (int round = 0; round < 3; round++)
+		{
+			Assert.False(l.CompletePanel.activeSelf);
+			d.StatementTrigger = true;
+			Run(0.5f);
+			Next(d);
+		}
 		Assert.True(l.CompletePanel.activeSelf);
 	}
 

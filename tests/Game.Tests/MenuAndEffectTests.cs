@@ -40,6 +40,7 @@ public class MenuAndEffectTests : GameTest
 	public void J17_PauseAndResumeRestoreTimeVolumeAndPanels()
 	{
 		ButtonScript b = Menu();
+		b.PausePanel = new[] { b.PausePanel[0], null }; // an unassigned entry
 		b.Pause();
 		Assert.Equal(0, Time.timeScale);
 		Assert.Equal(0, AudioListener.volume);
@@ -381,6 +382,12 @@ public class MenuAndEffectTests : GameTest
 		Assert.Equal(2, Shells());
 		Run(0.6f);
 		Assert.Equal(1, Shells());
+
+		tank.transform.rotation = Quaternion.Euler(0, 90, 0); // turned, the side step follows its right
+		Vector3 before = tank.transform.position;
+		Engine.Press(KeyCode.A);
+		Run(0.02f);
+		Assert.Equal(before + new Vector3(0.1f, 0, -2), tank.transform.position);
 	}
 
 	[Fact]

@@ -68,11 +68,11 @@ public class PlayerTests : GameTest
 		InputHandler input = l.Player.GetComponent<InputHandler>();
 		input.RunWalk();
 		Assert.Equal(1f, input.WalkOrRun);
-		Assert.Equal(5f, RTSControl.Instance.MovementSpeed);
+		Assert.Equal(8f, RTSControl.Instance.MovementSpeed);
 		Assert.Same(input.RunTexture, input.WalkAndRunObj.GetComponent<UnityEngine.UI.Image>().sprite);
 		input.RunWalk();
 		Assert.Equal(0.5f, input.WalkOrRun);
-		Assert.Equal(8f, RTSControl.Instance.MovementSpeed);
+		Assert.Equal(5f, RTSControl.Instance.MovementSpeed);
 		Assert.Same(input.WalkTexture, input.WalkAndRunObj.GetComponent<UnityEngine.UI.Image>().sprite);
 	}
 
@@ -326,7 +326,8 @@ public class PlayerTests : GameTest
 		Assert.DoesNotContain(archer, CloserEnemy.Instance.CloserEnemies);
 		Assert.True(Logged("PlayOneShot die"));
 
-		Run(4); // everything the first kill queued has run
+		Run(1); // the stab started once, so nothing of the first kill is left to stop the second
+		Assert.False(StealthKill.Instance.InputHandling);
 		StealthKillBySpace(l.Swordsman);
 		Assert.Equal(0, EnemyCount.Instance.Counter);
 	}
@@ -352,7 +353,7 @@ public class PlayerTests : GameTest
 		StealthKill.Instance.PlayerToEnemyRaycast();
 		Run(0.06f);
 		StealthKill.Instance.DeactiveStealth(); // during the approach: the stick has the player again
-		Assert.False(StealthKill.Instance.Stealthkill);
+		Assert.False(StealthKill.Instance.Stealthkill || StealthKill.Instance.InputHandling);
 		Vector3 p = l.Player.transform.position;
 		Engine.SetAxis("Horizontal", -1);
 		Run(0.2f);
@@ -370,6 +371,32 @@ public class PlayerTests : GameTest
 		Run(3);
 		Assert.Equal(2, EnemyCount.Instance.Counter);
 		Assert.Null(archer.GetComponent<FieldOfView>());
+	}
+
+	[Fact]
+	public void J7_TargetLeavingDuringTheApproachOrTheStabEndsTheKill()
+	{
+		Start();
+		GameObject archer = Place(l.Archer, 0, 3.5f);
+		Run(0.1f);
+		StealthKill.Instance.PlayerToEnemyRaycast();
+		Run(0.06f);
+		Place(archer, 0, 30); // its back leaves the trigger during the approach
+		Run(0.1f);
+		Assert.False(StealthKill.Instance.Stealthkill);
+		Assert.False(l.Player.GetComponent<NavMeshAgent>().enabled);
+
+		Place(archer, 0, l.Player.transform.position.z + 3.5f);
+		Run(0.1f);
+		Assert.Same(archer.GetComponentInChildren<EnemyBack>().gameObject, StealthKill.Instance.EnemyPosition);
+		StealthKill.Instance.PlayerToEnemyRaycast();
+		Run(0.5f);
+		Assert.True(Anim.GetCurrentAnimatorStateInfo(0).IsName("Stabbing"));
+		Place(archer, 0, 30); // and during the stab
+		Run(3.6f);
+		Assert.Equal(2, EnemyCount.Instance.Counter);
+		Assert.NotNull(archer.GetComponent<EnemyHealth>());
+		Assert.False(StealthKill.Instance.InputHandling);
 	}
 
 	GameObject Wall(float z)
