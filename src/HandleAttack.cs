@@ -177,8 +177,8 @@ public class HandleAttack : MonoBehaviour {
 
 	}
 
-	void CompleteLevel(){(
-	GameOverAndCompleteHandler.Instance).GameCompleteFunc();}
+	void CompleteLevel(){
+	GameOverAndCompleteHandler.Instance.GameCompleteFunc();}
 	void RotateTowardsEnemy(){
 
 		if ( CloserEnemy.Instance.RotateTowardEnemy() != null) {
