@@ -61,7 +61,6 @@ public class FieldOfView : MonoBehaviour
 	public	AudioClip ShotSound;
 	public	GameObject MainObjective;
 
-	[HideInInspector]
 	private void Awake()
 	{
 		// Reset here because the field is static and would otherwise keep its value from a
